@@ -1,0 +1,68 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace LDS_Console
+{
+    //The program's name and version (Chinese)
+    public class MessageBox_Verson : Form
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label label_version;
+        private System.Windows.Forms.Button button_ok;
+
+        public MessageBox_Verson()
+        {
+            InitializeComponent();
+            AssemblyName name = Assembly.GetExecutingAssembly().GetName();
+            this.label_version.Text = name.Name + "\r\n版本：" + name.Version;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.label_version = new System.Windows.Forms.Label();
+            this.button_ok = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // label_version
+            // 
+            this.label_version.Location = new System.Drawing.Point(12, 16);
+            this.label_version.Name = "label_version";
+            this.label_version.Size = new System.Drawing.Size(240, 40);
+            this.label_version.TabIndex = 1;
+            // 
+            // button_ok
+            // 
+            this.button_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.button_ok.Location = new System.Drawing.Point(87, 64);
+            this.button_ok.Name = "button_ok";
+            this.button_ok.Size = new System.Drawing.Size(90, 28);
+            this.button_ok.TabIndex = 0;
+            this.button_ok.Text = "确定";
+            this.button_ok.UseVisualStyleBackColor = true;
+            // 
+            // MessageBox_Verson
+            // 
+            this.AcceptButton = this.button_ok;
+            this.ClientSize = new System.Drawing.Size(264, 106);
+            this.Controls.Add(this.button_ok);
+            this.Controls.Add(this.label_version);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "MessageBox_Verson";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "版本";
+            this.ResumeLayout(false);
+        }
+    }
+}
