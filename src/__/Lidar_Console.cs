@@ -117,6 +117,7 @@ namespace BraneRo
             if (rt.Text.Length > 5000)//Empty more than 5000 characters
             {
                 rt.Text = "";
+                RichLength = 0;
             }
 
             int s = RichLength;

@@ -27,6 +27,7 @@ namespace LDS_Console.Tests
             {
                 window.Close();
             }
+            WaitFor(() => Application.OpenForms.Count == 0);
         }
 
         internal static Lidar_Console Open(string culture)
@@ -47,6 +48,21 @@ namespace LDS_Console.Tests
         internal static string Text(Form form, string name)
         {
             return Field<Control>(form, name).Text;
+        }
+
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
         }
 
         internal static void Click(Form form, string name)
@@ -146,8 +162,7 @@ namespace LDS_Console.Tests
         public void ResetEmptiesTheLog()
         {
             window = Open("en-US");
-            Click(window, "button_stop");
-            Assert.Contains("In stopping state", Text(window, "richTextBox_result"));
+            Field<RichTextBox>(window, "richTextBox_result").AppendText("12:00:00 Port Off\r\n");
 
             Click(window, "button_reset");
 

@@ -1,0 +1,152 @@
+using BraneRo;
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using static LDS_Console.Tests.WindowTests;
+
+namespace LDS_Console.Tests
+{
+    //The sensor's stand-in (stubs/bin/lds_device) on a link of the tests' own, in the default 400 x 300 room
+    public class SensorLink : IDisposable
+    {
+        public readonly string Link = "/tmp/ttyLDSTest" + Process.GetCurrentProcess().Id;
+        readonly Process device;
+
+        public SensorLink()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs/bin/lds_device")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            }
+            device = Process.Start(new ProcessStartInfo(Path.Combine(dir, "stubs/bin/lds_device"), Link) { UseShellExecute = false, RedirectStandardOutput = true });
+            device.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            device.Kill();
+            device.WaitForExit();
+        }
+    }
+
+    public class ScanTests : IClassFixture<SensorLink>, IDisposable
+    {
+        readonly SensorLink sensor;
+        readonly Lidar_Console window;
+
+        public ScanTests(SensorLink sensor)
+        {
+            this.sensor = sensor;
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.ini"));
+            window = Open("en-US");
+            Field<ComboBox>(window, "comboBox_serialPort").Text = sensor.Link;
+        }
+
+        public void Dispose()
+        {
+            window.Close();
+            WaitFor(() => Application.OpenForms.Count == 0);
+        }
+
+        string Log()
+        {
+            return Text(window, "richTextBox_result");
+        }
+
+        void StartScanning()
+        {
+            Click(window, "button_start");
+            Assert.True(WaitFor(() => Text(window, "textBox_speedactual") != ""));
+        }
+
+        [Fact]
+        public void StartReceivesDataAndShowsTheActualSpeed()
+        {
+            StartScanning();
+
+            Assert.Contains("The configuration was successful", Log());
+            Assert.Contains("Start normal, Receive data", Log());
+            Assert.Equal("Port Open", Text(window, "UART_Lable"));
+            Assert.InRange(double.Parse(Text(window, "textBox_speedactual")), 1.9, 2.1);
+        }
+
+        static bool RedNear(Bitmap map, int x, int y)
+        {
+            for (int dx = -3; dx <= 3; dx++)
+            {
+                for (int dy = -3; dy <= 3; dy++)
+                {
+                    if (map.GetPixel(x + dx, y + dy).ToArgb() == Color.Red.ToArgb())
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        [Fact]
+        public void MapDrawsTheRoomsWalls()
+        {
+            StartScanning();
+            PictureBox pictureBox = Field<PictureBox>(window, "pictureBox_map");
+            //the first revolution read is partial: its missing points fall at the centre
+            Assert.True(WaitFor(() => pictureBox.Image != null));
+            Image first = pictureBox.Image;
+            Assert.True(WaitFor(() => pictureBox.Image != first));
+
+            //400 cm at 0 degrees is drawn up, 300 cm at 90 degrees right, 250 pixels for 500 cm
+            Bitmap map = (Bitmap)pictureBox.Image;
+            Assert.True(RedNear(map, 250, 50));
+            Assert.True(RedNear(map, 250, 450));
+            Assert.True(RedNear(map, 400, 250));
+            Assert.True(RedNear(map, 100, 250));
+            Assert.True(RedNear(map, 400, 50));
+            Assert.False(RedNear(map, 250, 250));
+            Assert.False(RedNear(map, 250, 100));
+        }
+
+        [Fact]
+        public void AngleReadoutLogsDistanceAndEnergy()
+        {
+            StartScanning();
+            Click(window, "button_Dispaly_Current");
+            Assert.True(WaitFor(() => Log().Contains("Distance:400cm Energy:3")));
+
+            Field<NumericUpDown>(window, "numericUpDown_angle").Value = 90;
+            Assert.True(WaitFor(() => Log().Contains("Distance:300cm Energy:4")));
+        }
+
+        [Fact]
+        public void StopStopsTheSensorThenSaysItIsStopped()
+        {
+            StartScanning();
+            //a log past 5000 characters is emptied before the next line
+            Field<RichTextBox>(window, "richTextBox_result").AppendText(new string('.', 5001));
+
+            Click(window, "button_stop");
+            Assert.Contains("Port Off", Log());
+            Assert.Contains("stop", Log());
+            Assert.False(Field<System.IO.Ports.SerialPort>(window, "serialPort_reader").IsOpen);
+
+            Click(window, "button_stop");
+            Assert.Contains("In stopping state", Log());
+        }
+
+        [Fact]
+        public void MissingPortLogsAnOpenError()
+        {
+            Field<ComboBox>(window, "comboBox_serialPort").Text = "/tmp/ttyLDSMissing";
+
+            Click(window, "button_start");
+
+            Assert.Contains("/tmp/ttyLDSMissing Open Error！", Log());
+            Assert.Equal("Port Off", Text(window, "UART_Lable"));
+            Assert.False(Field<bool>(window, "bStart"));
+        }
+    }
+}
