@@ -146,7 +146,7 @@ namespace BraneRo
             DialogResult dr = fbd.ShowDialog();
             if (dr == System.Windows.Forms.DialogResult.OK && fbd.SelectedPath != "")
             {
-                this.textBox_savePath.Text = fbd.SelectedPath + @"\";
+                this.textBox_savePath.Text = fbd.SelectedPath + Path.DirectorySeparatorChar;
             }
         }
 
@@ -579,13 +579,13 @@ namespace BraneRo
 
         bool file_exists1()
         {
-            if (File.Exists(this.textBox_savePath.Text + "\\" + this.textBox_tag.Text + ".txt"))
+            if (File.Exists(this.textBox_savePath.Text + this.textBox_tag.Text + ".txt"))
             {
                 Form5 fe = new Form5();
                 DialogResult result = fe.ShowDialog();
                 if (result == DialogResult.Yes)
                 {
-                    File.Delete(this.textBox_savePath.Text + "\\" + this.textBox_tag.Text + ".txt");
+                    File.Delete(this.textBox_savePath.Text + this.textBox_tag.Text + ".txt");
                     capturePackage = true;
                     save_count = Convert.ToInt16(textBox_data_num.Text, 10);
                     return true;
@@ -605,13 +605,13 @@ namespace BraneRo
         }
         bool file_exists()
         {
-            if (File.Exists(this.textBox_savePath.Text + "\\" + this.textBox_tag.Text + ".txt")) 
+            if (File.Exists(this.textBox_savePath.Text + this.textBox_tag.Text + ".txt")) 
             {
                 Form4 fe = new Form4();
                 DialogResult result = fe.ShowDialog();
                 if (result == DialogResult.Yes)
                 {
-                    File.Delete(this.textBox_savePath.Text + "\\" + this.textBox_tag.Text + ".txt");
+                    File.Delete(this.textBox_savePath.Text + this.textBox_tag.Text + ".txt");
                     capturePackage = true;
                     save_count = Convert.ToInt16(textBox_data_num.Text, 10);
                 }

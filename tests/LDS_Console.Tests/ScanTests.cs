@@ -148,5 +148,72 @@ namespace LDS_Console.Tests
             Assert.Equal("Port Off", Text(window, "UART_Lable"));
             Assert.False(Field<bool>(window, "bStart"));
         }
+
+        string[] Capture(string folder, string circles)
+        {
+            Field<TextBox>(window, "textBox_savePath").Text = folder + Path.DirectorySeparatorChar;
+            Field<TextBox>(window, "textBox_tag").Text = "room";
+            Field<TextBox>(window, "textBox_data_num").Text = circles;
+            string file = Path.Combine(folder, "room.txt");
+
+            Click(window, "button_capture_data");
+
+            Assert.True(WaitFor(() => Log().Contains(circles + "Circle data is stored!(" + file + ")")));
+            return File.ReadAllLines(file);
+        }
+
+        //The packet lines of each revolution: indexes from 00 00 up, the default room's distances
+        static void AssertRevolutions(string[] lines, int revolutions)
+        {
+            string[] packets = Array.FindAll(lines, line => line.Trim() != "");
+            Assert.Equal(revolutions * 1800, packets.Length);
+            for (int i = 0; i < packets.Length; i++)
+            {
+                Assert.StartsWith((i % 1800 / 256).ToString("X2") + " " + (i % 1800 % 256).ToString("X2") + " ", packets[i]);
+                Assert.EndsWith(" FA ", packets[i]);
+            }
+            Assert.Equal("00 00 61 90 61 90 61 90 FA ", packets[0]);
+            Assert.StartsWith("01 C2 81 2C", packets[450]);
+        }
+
+        [Fact]
+        public void CaptureWritesTheCirclesToTheTaggedFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "lds_capture_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            StartScanning();
+
+            AssertRevolutions(Capture(folder, "2"), 2);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void CaptureOverAnExistingFileReplacesItWhenAnsweredYes()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "lds_capture_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "room.txt"), "old capture\n");
+            StartScanning();
+            EventHandler answerYes = null;
+            answerYes = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is Form5)
+                    {
+                        Application.Idle -= answerYes;
+                        form.DialogResult = DialogResult.Yes;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answerYes;
+
+            string[] lines = Capture(folder, "1");
+
+            Assert.DoesNotContain("old capture", lines);
+            AssertRevolutions(lines, 1);
+            Directory.Delete(folder, true);
+        }
     }
 }
