@@ -194,20 +194,7 @@ namespace LDS_Console.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "room.txt"), "old capture\n");
             StartScanning();
-            EventHandler answerYes = null;
-            answerYes = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is Form5)
-                    {
-                        Application.Idle -= answerYes;
-                        form.DialogResult = DialogResult.Yes;
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answerYes;
+            WhenShown<Form5>(form => form.DialogResult = DialogResult.Yes);
 
             string[] lines = Capture(folder, "1");
 

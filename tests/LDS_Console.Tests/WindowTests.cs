@@ -65,6 +65,25 @@ namespace LDS_Console.Tests
             return true;
         }
 
+        //Answers the dialog of type T once the window's code shows it
+        internal static void WhenShown<T>(Action<Form> answer)
+        {
+            EventHandler check = null;
+            check = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T)
+                    {
+                        Application.Idle -= check;
+                        answer(form);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += check;
+        }
+
         internal static void Click(Form form, string name)
         {
             object item = Field<object>(form, name);
@@ -111,21 +130,7 @@ namespace LDS_Console.Tests
         {
             window = Open("en-US");
             string shown = null;
-            EventHandler closeBox = null;
-            closeBox = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is Form3)
-                    {
-                        Application.Idle -= closeBox;
-                        shown = form.Controls["label_version"].Text;
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            Application.Idle += closeBox;
+            WhenShown<Form3>(form => { shown = form.Controls["label_version"].Text; form.Close(); });
 
             Click(window, "fW版本ToolStripMenuItem");
 
