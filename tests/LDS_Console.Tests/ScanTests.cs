@@ -30,17 +30,16 @@ namespace LDS_Console.Tests
         {
             device.Kill();
             device.WaitForExit();
+            File.Delete(Link);
         }
     }
 
     public class ScanTests : IClassFixture<SensorLink>, IDisposable
     {
-        readonly SensorLink sensor;
         readonly Lidar_Console window;
 
         public ScanTests(SensorLink sensor)
         {
-            this.sensor = sensor;
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.ini"));
             window = Open("en-US");
             Field<ComboBox>(window, "comboBox_serialPort").Text = sensor.Link;
@@ -49,7 +48,9 @@ namespace LDS_Console.Tests
         public void Dispose()
         {
             window.Close();
-            WaitFor(() => Application.OpenForms.Count == 0);
+            //the window's threads end after what they hand to the UI thread, which logs on the static RichLength
+            DateTime threadsEnded = DateTime.Now.AddSeconds(1);
+            WaitFor(() => DateTime.Now > threadsEnded);
         }
 
         string Log()
