@@ -680,6 +680,7 @@ namespace BraneRo
                         xx = xx * 250 * Math.Sin(localX * 120 / (mapLoopCount+1.0) * 3.14159 / 180) + 0.5;
 
                         g.DrawLine(bluepen,new Point(0,0), new Point((int)xy, (int)xx));
+                        bluepen.Dispose();
 
                         if (this.InvokeRequired)
                         {
@@ -702,8 +703,14 @@ namespace BraneRo
                     {
                         g.DrawImage((System.Drawing.Image)bmp2, (int)drawDataX[count], (int)drawDataY[count]);
                     }
+                    bmp2.Dispose();
+                    System.Drawing.Image oldImage = this.pictureBox_map.Image;
                     this.pictureBox_map.Image = (System.Drawing.Image)Dbmp;
                     g.Dispose();
+                    if (oldImage != null && this.InvokeRequired)
+                    {
+                        this.BeginInvoke(new CtrlUI(oldImage.Dispose));//the UI thread may still be painting it
+                    }
                 }
 
             }

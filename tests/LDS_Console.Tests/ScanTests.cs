@@ -75,6 +75,18 @@ namespace LDS_Console.Tests
             Assert.InRange(double.Parse(Text(window, "textBox_speedactual")), 1.9, 2.1);
         }
 
+        static bool Disposed(Image image)
+        {
+            try
+            {
+                return image.Width < 0;
+            }
+            catch (ArgumentException)
+            {
+                return true;
+            }
+        }
+
         static bool RedNear(Bitmap map, int x, int y)
         {
             for (int dx = -3; dx <= 3; dx++)
@@ -99,6 +111,8 @@ namespace LDS_Console.Tests
             Assert.True(WaitFor(() => pictureBox.Image != null));
             Image first = pictureBox.Image;
             Assert.True(WaitFor(() => pictureBox.Image != first));
+            //the replaced frame is released
+            Assert.True(WaitFor(() => Disposed(first)));
 
             //400 cm at 0 degrees is drawn up, 300 cm at 90 degrees right, 250 pixels for 500 cm
             Bitmap map = (Bitmap)pictureBox.Image;
