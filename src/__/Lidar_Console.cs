@@ -478,18 +478,21 @@ namespace BraneRo
                         drawsaveflagC = false;
                         drawsaveflagD = false;
                         drawdealflag = false;
-                        if (!languageflag)
+                        this.Invoke(new CtrlUI(delegate
                         {
-                            button_stop.BackgroundImage = Resources.stop2_cn2;
-                            button_start.BackgroundImage = Resources.start_cn1;
-                            notify("停止", Color.Red, richTextBox_result);
-                        }
-                        else
-                        {
-                            button_stop.BackgroundImage = Resources.stop2_en2;
-                            button_start.BackgroundImage = Resources.start_en1;
-                            notify("Stop", Color.Red, richTextBox_result);
-                        }
+                            if (!languageflag)
+                            {
+                                button_stop.BackgroundImage = Resources.stop2_cn2;
+                                button_start.BackgroundImage = Resources.start_cn1;
+                                notify("停止", Color.Red, richTextBox_result);
+                            }
+                            else
+                            {
+                                button_stop.BackgroundImage = Resources.stop2_en2;
+                                button_start.BackgroundImage = Resources.start_en1;
+                                notify("Stop", Color.Red, richTextBox_result);
+                            }
+                        }));
 
                         bStart = false;
                         

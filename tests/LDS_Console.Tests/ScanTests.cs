@@ -12,7 +12,7 @@ namespace LDS_Console.Tests
     //The sensor's stand-in (stubs/bin/lds_device) on a link of the tests' own, in the default 400 x 300 room
     public class SensorLink : IDisposable
     {
-        public readonly string Link = "/tmp/ttyLDSTest" + Process.GetCurrentProcess().Id;
+        public readonly string Link = "/tmp/ttyLDSTest" + Guid.NewGuid().ToString("N");
         readonly Process device;
 
         public SensorLink()
@@ -150,6 +150,29 @@ namespace LDS_Console.Tests
 
             Click(window, "button_stop");
             Assert.Contains("In stopping state", Log());
+        }
+
+        //Scans from a sensor of its own, then unplugs it: the port's reads and writes fail from then on
+        void StartScanningThenUnplug()
+        {
+            SensorLink unplugged = new SensorLink();
+            Field<ComboBox>(window, "comboBox_serialPort").Text = unplugged.Link;
+            StartScanning();
+            unplugged.Dispose();
+        }
+
+        [Fact]
+        public void UnpluggedSensorStopsScanningOnTheWindowsThread()
+        {
+            bool crossThread = false;
+            Field<RichTextBox>(window, "richTextBox_result").TextChanged += delegate { crossThread |= window.InvokeRequired; };
+            Field<Button>(window, "button_start").BackgroundImageChanged += delegate { crossThread |= window.InvokeRequired; };
+            StartScanningThenUnplug();
+
+            Assert.True(WaitFor(() => Log().Contains("UART Off")));
+            Assert.Contains("Stop", Log());
+            Assert.Contains("Data exception!", Log());
+            Assert.False(crossThread);
         }
 
         [Fact]
