@@ -1160,13 +1160,13 @@ namespace BraneRo
 
                 DateTime n123 = System.DateTime.Now;
                 time = n123.Second;
-                while (cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second + 60 - time) % 60) < 10)
+                while (cmdResponse != null && cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second + 60 - time) % 60) < 10)
                 {
 
                     cmdResponse = sendCmd(cmd1, true);
                 }
 
-                if (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52)
+                if (cmdResponse != null && (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52))
                 {
                     richTextBox_result_Text("The configuration was successful", Color.Green, richTextBox_result);
                 }
@@ -1656,7 +1656,7 @@ namespace BraneRo
             // Stop LDS
             DateTime n = System.DateTime.Now;
             time = n.Second;
-            while (response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
+            while (response != null && response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
             {
 
                 response = sendCmd(cmd, true);
@@ -1665,7 +1665,7 @@ namespace BraneRo
 
             // Stop the test thread
             run = false;
-            response[0] = 0;
+            if (response != null) response[0] = 0;
 
             drawsaveflag = 0;
             drawsaveflagA = false;
@@ -1752,13 +1752,13 @@ namespace BraneRo
 
                 DateTime n123 = System.DateTime.Now;
                 time = n123.Second;
-                while (cmdResponse[0] != cmd1[0] && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
+                while (cmdResponse != null && cmdResponse[0] != cmd1[0] && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
                 {
 
                     cmdResponse = sendCmd(cmd1, true);
                 }
 
-                if (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52)
+                if (cmdResponse != null && (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52))
                 {
                     if (!languageflag)
                     {
@@ -1809,7 +1809,7 @@ namespace BraneRo
             // Stop LDS
             DateTime n = System.DateTime.Now;
             time = n.Second;
-            while (response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
+            while (response != null && response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
             {
 
                 response = sendCmd(cmd, true);
@@ -1817,7 +1817,7 @@ namespace BraneRo
 
             // Stop the test thread
             run = false;
-            response[0] = 0;
+            if (response != null) response[0] = 0;
 
             drawsaveflag = 0;
             drawsaveflagA = false;

@@ -175,6 +175,57 @@ namespace LDS_Console.Tests
             Assert.False(crossThread);
         }
 
+        //Sends to the unplugged sensor before the reader stops scanning: each failed send's box is answered
+        void SendAfterUnplug(Action send)
+        {
+            StartScanningThenUnplug();
+            EventHandler answerBoxes = delegate
+            {
+                foreach (Form box in Application.OpenForms)
+                {
+                    if (box.Modal)
+                    {
+                        box.Close();
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answerBoxes;
+            try
+            {
+                send();
+            }
+            finally
+            {
+                WaitFor(() => !Field<bool>(window, "bStart"));
+                Application.Idle -= answerBoxes;
+            }
+        }
+
+        [Fact]
+        public void StopAfterTheSensorIsUnpluggedStillStops()
+        {
+            SendAfterUnplug(() => Click(window, "button_stop"));
+
+            Assert.Contains("Port Off", Log());
+        }
+
+        [Fact]
+        public void SpeedChangeAfterTheSensorIsUnpluggedFails()
+        {
+            SendAfterUnplug(() => Field<ComboBox>(window, "comboBox_Speed").SelectedIndex = 0);
+
+            Assert.Contains("Configuration failed", Log());
+        }
+
+        [Fact]
+        public void ClosingAfterTheSensorIsUnpluggedCloses()
+        {
+            SendAfterUnplug(window.Close);
+
+            Assert.True(window.IsDisposed);
+        }
+
         [Fact]
         public void MissingPortLogsAnOpenError()
         {
