@@ -5,9 +5,9 @@
 set -e
 cd "$(dirname "$0")/.."
 make -s -C stubs
-dotnet build src/__ -v q -nologo
+dotnet build src/LDS_Console -v q -nologo
 link=${LDS_LINK:-/tmp/ttyLDS0}
 stubs/bin/lds_device "$link" &
 device=$!
 trap 'kill $device' EXIT
-LD_PRELOAD=$PWD/stubs/bin/serial_shim.so mono src/__/bin/Debug/net48/LDS_Console.exe
+LD_PRELOAD=$PWD/stubs/bin/serial_shim.so mono src/LDS_Console/bin/Debug/net48/LDS_Console.exe
