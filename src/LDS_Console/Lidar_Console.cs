@@ -648,7 +648,7 @@ namespace BraneRo
                 {
                     drawdealflag = false;
                     System.Drawing.Bitmap Dbmp = new System.Drawing.Bitmap(pictureBox_map.Width, pictureBox_map.Height);
-                    Graphics g = Graphics.FromImage((System.Drawing.Image)Dbmp);
+                    Graphics g = Graphics.FromImage(Dbmp);
                     Bitmap bmp2 = new Bitmap(1, 1);
 
                     bmp2.SetPixel(0, 0, Color.Red);
@@ -704,11 +704,11 @@ namespace BraneRo
 
                     for (int count = 0; count < (mapLoopCount + 1) * 3;count++)
                     {
-                        g.DrawImage((System.Drawing.Image)bmp2, (int)drawDataX[count], (int)drawDataY[count]);
+                        g.DrawImage(bmp2, (int)drawDataX[count], (int)drawDataY[count]);
                     }
                     bmp2.Dispose();
                     System.Drawing.Image oldImage = this.pictureBox_map.Image;
-                    this.pictureBox_map.Image = (System.Drawing.Image)Dbmp;
+                    this.pictureBox_map.Image = Dbmp;
                     g.Dispose();
                     if (oldImage != null && this.InvokeRequired)
                     {
@@ -724,7 +724,7 @@ namespace BraneRo
             int localX;
 
             System.Drawing.Bitmap Dbmp = new System.Drawing.Bitmap(pictureBox_map.Width, pictureBox_map.Height);
-            Graphics g = Graphics.FromImage((System.Drawing.Image)Dbmp);
+            Graphics g = Graphics.FromImage(Dbmp);
             Bitmap bmp2 = new Bitmap(1, 1);
 
             bmp2.SetPixel(0, 0, Color.Red);
@@ -746,9 +746,9 @@ namespace BraneRo
                 }
                 xy = xy * 250 * Math.Cos(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
                 xx = xx * 250 * Math.Sin(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
-                g.DrawImage((System.Drawing.Image)bmp2, (int)xy, (int)xx);
+                g.DrawImage(bmp2, (int)xy, (int)xx);
             }
-            this.pictureBox_map.Image = (System.Drawing.Image)Dbmp;
+            this.pictureBox_map.Image = Dbmp;
             g.Dispose();
         }
 
