@@ -352,8 +352,7 @@ namespace BraneRo
 
                                     if (this.InvokeRequired)
                                     {
-                                        CtrlUI myDelegate = new CtrlUI(DutyText);
-                                        this.Invoke(myDelegate);
+                                        this.Invoke(new CtrlUI(DutyText));
                                     }
                                 }
                                 PkIndex1 = PkNum;
@@ -496,9 +495,7 @@ namespace BraneRo
 
                         bStart = false;
                         
-                        CtrlUI myDelegate = new CtrlUI(ErrorText);
-                        if (this != null)
-                            this.Invoke(myDelegate);
+                        this.Invoke(new CtrlUI(ErrorText));
                     }
                 }
             }
@@ -558,8 +555,7 @@ namespace BraneRo
                         {
                             StrTemp = this.textBox_data_num.Text + "Circle data is stored!(" + this.textBox_savePath.Text + this.textBox_tag.Text + ".txt)\r\n";
                         }
-                        CtrlUI myDelegate = new CtrlUI(ResultText);
-                        this.Invoke(myDelegate);
+                        this.Invoke(new CtrlUI(ResultText));
                     }
                     capturePackage = false;
                     SaveCompleteA = false;
@@ -662,8 +658,7 @@ namespace BraneRo
 
                         if (this.InvokeRequired)
                         {
-                            CtrlUI myDelegate = new CtrlUI(AngleDisplayChange);
-                            this.Invoke(myDelegate);
+                            this.Invoke(new CtrlUI(AngleDisplayChange));
                         }
                         AngleTemp = DispalyAngle;
 
@@ -696,8 +691,7 @@ namespace BraneRo
                                 StrTemp = "Distance:" + Convert.ToString((int)drawAngData) + "cm Energy:" + Convert.ToString((int)drawEnergyData) + "\r\n";
                             }
 
-                            CtrlUI myDelegate = new CtrlUI(ResultText);
-                            this.Invoke(myDelegate);
+                            this.Invoke(new CtrlUI(ResultText));
                         }
 
                     }
@@ -767,8 +761,7 @@ namespace BraneRo
                 {
                     if (this.InvokeRequired)
                     {
-                        CtrlUI myDelegate = new CtrlUI(getMapScale);
-                        this.Invoke(myDelegate);
+                        this.Invoke(new CtrlUI(getMapScale));
                     }
 
                     if (DrawAflag == 0)
@@ -804,8 +797,7 @@ namespace BraneRo
                     {
                         if (this.InvokeRequired)
                         {
-                            CtrlUI myDelegate = new CtrlUI(AngleDisplayChange);
-                            this.Invoke(myDelegate);
+                            this.Invoke(new CtrlUI(AngleDisplayChange));
                         }
                         angTemp = DispalyAngle;
 
@@ -1050,9 +1042,7 @@ namespace BraneRo
         {
             if (this.InvokeRequired)
             {
-                CtrlUI myDelegate = new CtrlUI(ResultText);
-                if (this != null)
-                    this.Invoke(myDelegate);
+                this.Invoke(new CtrlUI(ResultText));
             }
         }
 
@@ -1109,7 +1099,6 @@ namespace BraneRo
                     comboBox_serialPort.Items.Clear();
                     comboBox_serialPort.Items.AddRange(ports);
                 }
-                SerialP = null;
                 SerialP = ports;
                 ports = null;
 
@@ -1158,8 +1147,7 @@ namespace BraneRo
 
                 richTextBox_result_Text("Speed configuration…", Color.Green, richTextBox_result);
 
-                DateTime n123 = System.DateTime.Now;
-                time = n123.Second;
+                time = System.DateTime.Now.Second;
                 while (cmdResponse != null && cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second + 60 - time) % 60) < 10)
                 {
 
@@ -1266,8 +1254,7 @@ namespace BraneRo
             {
                 notify("Speed configuration…", Color.Green, richTextBox_result);
             }
-            DateTime n123 = System.DateTime.Now;
-            time = n123.Second;
+            time = System.DateTime.Now.Second;
            
 
            while (cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second+60-time)%60)<1)
@@ -1518,8 +1505,7 @@ namespace BraneRo
                         {
 
                             // Start LDS
-                            DateTime n = System.DateTime.Now;
-                            time = n.Second;
+                            time = System.DateTime.Now.Second;
                             while (response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
                             {
                                 response = sendCmd(cmd, true);
@@ -1654,8 +1640,7 @@ namespace BraneRo
             
 
             // Stop LDS
-            DateTime n = System.DateTime.Now;
-            time = n.Second;
+            time = System.DateTime.Now.Second;
             while (response != null && response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
             {
 
@@ -1750,8 +1735,7 @@ namespace BraneRo
                 else
                     notify("Speed configuration…", Color.Green, richTextBox_result);
 
-                DateTime n123 = System.DateTime.Now;
-                time = n123.Second;
+                time = System.DateTime.Now.Second;
                 while (cmdResponse != null && cmdResponse[0] != cmd1[0] && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
                 {
 
@@ -1807,8 +1791,7 @@ namespace BraneRo
                 return;
             }
             // Stop LDS
-            DateTime n = System.DateTime.Now;
-            time = n.Second;
+            time = System.DateTime.Now.Second;
             while (response != null && response[0] == 0 && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
             {
 
