@@ -980,7 +980,7 @@ namespace BraneRo
             UInt16[] Data = new UInt16[PkSize / 2 - 1];
             byte[] buf = new byte[2];
 
-            buf[0] = 0xFA;
+            buf[0] = PkHeadJude;
             buf[1] = data[0];
 
             for (int i = 0; i < PkSize / 2 - 1; i++)
@@ -1180,7 +1180,7 @@ namespace BraneRo
         {
             RichLength = 0;
             //clear data
-            for (int count = 0; count < 10000; count++)
+            for (int count = 0; count < drawDataA.Length; count++)
             {
                 drawDataA[count] = 0;
             }
