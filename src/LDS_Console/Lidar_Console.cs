@@ -134,10 +134,10 @@ namespace BraneRo
 
         void WriteFile(string Path, string Value)
         {
-            StreamWriter sr = new StreamWriter(Path, true);
-            sr.WriteLine(Value);
-            sr.Flush();
-            sr.Close();
+            StreamWriter sw = new StreamWriter(Path, true);
+            sw.WriteLine(Value);
+            sw.Flush();
+            sw.Close();
         }
         private void button_savePath_Click(object sender, EventArgs e)
         {
@@ -638,7 +638,7 @@ namespace BraneRo
             while (run)
             {
                 int AngleTemp = 0;
-                double xy = 0, xx = 0;
+                double x = 0, y = 0;
 
                 if (drawdealflag == true)
                 {
@@ -670,14 +670,14 @@ namespace BraneRo
                         {
                             localX = localX - ((mapLoopCount + 1) * 3 + 1);
                         }
-                        xy = drawAngData  / mapScale;  //map scale, width 500 pixel 500mm
-                        xx = drawAngData  / mapScale;
+                        x = drawAngData  / mapScale;  //map scale, width 500 pixel 500mm
+                        y = drawAngData  / mapScale;
 
 
-                        xy = xy * 250 * Math.Cos(localX * 120 / (mapLoopCount+1.0) * 3.14159 / 180) + 0.5;
-                        xx = xx * 250 * Math.Sin(localX * 120 / (mapLoopCount+1.0) * 3.14159 / 180) + 0.5;
+                        x = x * 250 * Math.Cos(localX * 120 / (mapLoopCount+1.0) * 3.14159 / 180) + 0.5;
+                        y = y * 250 * Math.Sin(localX * 120 / (mapLoopCount+1.0) * 3.14159 / 180) + 0.5;
 
-                        g.DrawLine(bluepen,new Point(0,0), new Point((int)xy, (int)xx));
+                        g.DrawLine(bluepen,new Point(0,0), new Point((int)x, (int)y));
                         bluepen.Dispose();
 
                         if (this.InvokeRequired)
@@ -727,10 +727,10 @@ namespace BraneRo
             g.ScaleTransform(1, 1);
             for (int count = 0; count < (mapLoopCount + 1) * 3; count++)
             {
-                double xy = 0, xx = 0;
+                double x = 0, y = 0;
 
-                xy = (double)drawDataA[count]  / mapScale;  //map scale, width 500 pixel 500mm
-                xx = (double)drawDataA[count]  / mapScale;
+                x = (double)drawDataA[count]  / mapScale;  //map scale, width 500 pixel 500mm
+                y = (double)drawDataA[count]  / mapScale;
                 
                 localX = (int)((mapLoopCount + 1) * 3 * 0.75) + count;  
 
@@ -738,9 +738,9 @@ namespace BraneRo
                 {
                     localX = localX - ((mapLoopCount + 1) * 3 + 1);
                 }
-                xy = xy * 250 * Math.Cos(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
-                xx = xx * 250 * Math.Sin(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
-                g.DrawImage(bmp2, (int)xy, (int)xx);
+                x = x * 250 * Math.Cos(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
+                y = y * 250 * Math.Sin(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
+                g.DrawImage(bmp2, (int)x, (int)y);
             }
             this.pictureBox_map.Image = Dbmp;
             g.Dispose();
@@ -755,7 +755,7 @@ namespace BraneRo
             while (run)
             {
                 int angTemp = 0;
-                double xy = 0, xx = 0;
+                double x = 0, y = 0;
 
                 if (drawsaveflagA == true || drawsaveflagB == true || drawsaveflagC == true || drawsaveflagD == true)
                 {
@@ -845,38 +845,38 @@ namespace BraneRo
                     }
                     for (int count = 0; count < (mapLoopCount + 1) * 3; count++)
                     {
-                        xy = 0;
-                        xx = 0;
+                        x = 0;
+                        y = 0;
                         if (DrawAflag == 0)
                         {
                             if (drawsaveflagA == true)
                             {
-                                xy = (double)drawDataA[count] / mapScale;  //map scale, width 500 pixel 500mm
-                                xx = (double)drawDataA[count] / mapScale;
+                                x = (double)drawDataA[count] / mapScale;  //map scale, width 500 pixel 500mm
+                                y = (double)drawDataA[count] / mapScale;
                             }
                         }
                         else if (DrawAflag == 1)
                         {
                             if (drawsaveflagB == true)
                             {
-                                xy = (double)drawDataB[count] / mapScale;  //map scale, width 500 pixel 500mm
-                                xx = (double)drawDataB[count] / mapScale;
+                                x = (double)drawDataB[count] / mapScale;  //map scale, width 500 pixel 500mm
+                                y = (double)drawDataB[count] / mapScale;
                             }
                         }
                         else if (DrawAflag == 2)
                         {
                             if (drawsaveflagC == true)
                             {
-                                xy = (double)drawDataC[count] / mapScale;  //map scale, width 500 pixel 500mm
-                                xx = (double)drawDataC[count] / mapScale;
+                                x = (double)drawDataC[count] / mapScale;  //map scale, width 500 pixel 500mm
+                                y = (double)drawDataC[count] / mapScale;
                             }
                         }
                         else
                         {
                             if (drawsaveflagD == true)
                             {
-                                xy = (double)drawDataD[count] / mapScale;  //map scale, width 500 pixel 500mm
-                                xx = (double)drawDataD[count] / mapScale;
+                                x = (double)drawDataD[count] / mapScale;  //map scale, width 500 pixel 500mm
+                                y = (double)drawDataD[count] / mapScale;
                             }
                         }
                         
@@ -886,8 +886,8 @@ namespace BraneRo
                             localX = localX - ((mapLoopCount + 1) * 3 - 0x01);
                         }
 
-                        drawDataX[count] = xy * 250 * Math.Cos(localX * 2.0967933 / ((mapLoopCount + 1))) + 0.5;
-                        drawDataY[count] = xx * 250 * Math.Sin(localX * 2.0967933 / ((mapLoopCount + 1))) + 0.5;
+                        drawDataX[count] = x * 250 * Math.Cos(localX * 2.0967933 / ((mapLoopCount + 1))) + 0.5;
+                        drawDataY[count] = y * 250 * Math.Sin(localX * 2.0967933 / ((mapLoopCount + 1))) + 0.5;
                     }
                     drawdealflag = true;
                     if (DrawAflag == 0)
