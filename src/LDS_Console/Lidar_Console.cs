@@ -247,8 +247,8 @@ namespace BraneRo
             byte[] PkBuffer = new byte[9];
             byte tmpData = 0;
             int state = 0;
-            int PkIndex1 = 0;
-            bool saveflag1 = false;
+            int lastPkNum = 0;
+            bool saveflag = false;
             mapLoopCountP = 0;
 
             PkNum = 0;
@@ -318,35 +318,35 @@ namespace BraneRo
                                 {
                                     if (capturePackage)
                                     {
-                                        mapLoopCountS = PkIndex1;
+                                        mapLoopCountS = lastPkNum;
                                     }
 
                                     if (drawsaveflag == 0)
                                     {
                                         drawsaveflagA = true;
                                         drawsaveflag = 1;
-                                        mapLoopCountA = PkIndex1;
-                                        mapLoopCountP = PkIndex1;
+                                        mapLoopCountA = lastPkNum;
+                                        mapLoopCountP = lastPkNum;
                                     }
                                     else if (drawsaveflag == 1)
                                     {
                                         drawsaveflag = 2;
-                                        mapLoopCountB = PkIndex1;
-                                        mapLoopCountP = PkIndex1;
+                                        mapLoopCountB = lastPkNum;
+                                        mapLoopCountP = lastPkNum;
                                         drawsaveflagB = true;
                                     }
                                     else if (drawsaveflag == 2)
                                     {
                                         drawsaveflag = 3;
-                                        mapLoopCountC = PkIndex1;
-                                        mapLoopCountP = PkIndex1;
+                                        mapLoopCountC = lastPkNum;
+                                        mapLoopCountP = lastPkNum;
                                         drawsaveflagC = true;
                                     }
                                     else if (drawsaveflag == 3)
                                     {
                                         drawsaveflag = 0;
-                                        mapLoopCountD = PkIndex1;
-                                        mapLoopCountP = PkIndex1;
+                                        mapLoopCountD = lastPkNum;
+                                        mapLoopCountP = lastPkNum;
                                         drawsaveflagD = true;
                                     }
 
@@ -355,7 +355,7 @@ namespace BraneRo
                                         this.Invoke(new CtrlUI(DutyText));
                                     }
                                 }
-                                PkIndex1 = PkNum;
+                                lastPkNum = PkNum;
 
                                 if(drawsaveflag ==0)
                                 {
@@ -399,11 +399,11 @@ namespace BraneRo
                                 }
                                 if (capturePackage)
                                 {
-                                    if (PkNum == 0 || (saveflag1 == true))
+                                    if (PkNum == 0 || (saveflag == true))
                                     {
                                         if (PkNum == 0)
                                         {
-                                            if (saveflag1)
+                                            if (saveflag)
                                             {
                                                 if (SavetxtFlag == false)
                                                 {
@@ -431,7 +431,7 @@ namespace BraneRo
                                                 lds_data_to_txtB[PkNum * 9 + count] = PkBuffer[count];
                                             }
                                         }
-                                        saveflag1 = true;
+                                        saveflag = true;
                                     }
 
 
@@ -442,7 +442,7 @@ namespace BraneRo
 
                                     if (save_count == 0)
                                     {
-                                        saveflag1 = false;
+                                        saveflag = false;
                                     }
                                 }
                             }
@@ -572,11 +572,11 @@ namespace BraneRo
                 file_exists();
             }
             else{
-                 file_exists1();
+                 file_exists_en();
              }
         }
 
-        bool file_exists1()
+        bool file_exists_en()
         {
             if (File.Exists(this.textBox_savePath.Text + this.textBox_tag.Text + ".txt"))
             {
@@ -645,9 +645,9 @@ namespace BraneRo
                     drawdealflag = false;
                     System.Drawing.Bitmap Dbmp = new System.Drawing.Bitmap(pictureBox_map.Width, pictureBox_map.Height);
                     Graphics g = Graphics.FromImage(Dbmp);
-                    Bitmap bmp2 = new Bitmap(1, 1);
+                    Bitmap pixel = new Bitmap(1, 1);
 
-                    bmp2.SetPixel(0, 0, Color.Red);
+                    pixel.SetPixel(0, 0, Color.Red);
 
                     g.TranslateTransform(pictureBox_map.Width / 2, pictureBox_map.Height / 2);
 
@@ -698,9 +698,9 @@ namespace BraneRo
 
                     for (int count = 0; count < (mapLoopCount + 1) * 3;count++)
                     {
-                        g.DrawImage(bmp2, (int)drawDataX[count], (int)drawDataY[count]);
+                        g.DrawImage(pixel, (int)drawDataX[count], (int)drawDataY[count]);
                     }
-                    bmp2.Dispose();
+                    pixel.Dispose();
                     System.Drawing.Image oldImage = this.pictureBox_map.Image;
                     this.pictureBox_map.Image = Dbmp;
                     g.Dispose();
@@ -719,9 +719,9 @@ namespace BraneRo
 
             System.Drawing.Bitmap Dbmp = new System.Drawing.Bitmap(pictureBox_map.Width, pictureBox_map.Height);
             Graphics g = Graphics.FromImage(Dbmp);
-            Bitmap bmp2 = new Bitmap(1, 1);
+            Bitmap pixel = new Bitmap(1, 1);
 
-            bmp2.SetPixel(0, 0, Color.Red);
+            pixel.SetPixel(0, 0, Color.Red);
 
             g.TranslateTransform(pictureBox_map.Width / 2, pictureBox_map.Height / 2);
             g.ScaleTransform(1, 1);
@@ -740,7 +740,7 @@ namespace BraneRo
                 }
                 x = x * 250 * Math.Cos(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
                 y = y * 250 * Math.Sin(localX * 120 / ((mapLoopCount + 1) * 1.0) * 3.14159 / 180) + 0.5;
-                g.DrawImage(bmp2, (int)x, (int)y);
+                g.DrawImage(pixel, (int)x, (int)y);
             }
             this.pictureBox_map.Image = Dbmp;
             g.Dispose();
@@ -1124,7 +1124,7 @@ namespace BraneRo
         {
 
             int RS = 0;
-            byte[] cmd1 = new byte[1];
+            byte[] cmd = new byte[1];
             byte[] cmdResponse = new byte[1];
             int time = 0;
 
@@ -1133,25 +1133,25 @@ namespace BraneRo
                 short speed = Convert.ToInt16(comboBox_Speed.Text);
                 if (speed == 10)
                 {
-                    cmd1[0] = 90;
+                    cmd[0] = 90;
 
                 }
                 else if (speed == 5)
                 {
-                    cmd1[0] = 85;
+                    cmd[0] = 85;
                 }
                 else if (speed == 2)
                 {
-                    cmd1[0] = 82;
+                    cmd[0] = 82;
                 }
 
                 richTextBox_result_Text("Speed configuration…", Color.Green, richTextBox_result);
 
                 time = System.DateTime.Now.Second;
-                while (cmdResponse != null && cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second + 60 - time) % 60) < 10)
+                while (cmdResponse != null && cmdResponse[0] != cmd[0] &&((System.DateTime.Now.Second + 60 - time) % 60) < 10)
                 {
 
-                    cmdResponse = sendCmd(cmd1, true);
+                    cmdResponse = sendCmd(cmd, true);
                 }
 
                 if (cmdResponse != null && (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52))
@@ -1228,23 +1228,23 @@ namespace BraneRo
 
         private void SpeedConfigure()
         {
-            byte[] cmd1 = new byte[1];
+            byte[] cmd = new byte[1];
             byte[] cmdResponse = new byte[1];
             int time = 0;
 
             short speed = Convert.ToInt16(comboBox_Speed.Text);
             if (speed ==10)
             {
-                cmd1[0] = 0x5A;
+                cmd[0] = 0x5A;
 
             }
             else if (speed==5)
             {
-                cmd1[0] = 0x55;
+                cmd[0] = 0x55;
             }
             else if (speed == 2)
             {
-                cmd1[0] = 0x52;
+                cmd[0] = 0x52;
             }
             if (!languageflag)
             {
@@ -1257,10 +1257,10 @@ namespace BraneRo
             time = System.DateTime.Now.Second;
            
 
-           while (cmdResponse[0] != cmd1[0] &&((System.DateTime.Now.Second+60-time)%60)<1)
+           while (cmdResponse[0] != cmd[0] &&((System.DateTime.Now.Second+60-time)%60)<1)
             {
                
-               cmdResponse = sendCmd(cmd1, true);
+               cmdResponse = sendCmd(cmd, true);
                
             }
 
@@ -1473,9 +1473,9 @@ namespace BraneRo
             byte[] cmd = new byte[1];
             byte[] response = new byte[1];
             int time = 0;
-            Thread thr;
-            Thread thr1;
-            Thread thr2;
+            Thread readThread;
+            Thread drawMapDealThread;
+            Thread drawMapThread;
 
             cmd[0] = 0xB2; //CMD_START_LDS;
             response[0] = 0;
@@ -1528,12 +1528,12 @@ namespace BraneRo
                                 }
 
                                 run = true;
-                                thr = new Thread(ReadData);
-                                thr.Start();
-                                thr1 = new Thread(drawMapDeal);
-                                thr1.Start();
-                                thr2 = new Thread(drawMap);
-                                thr2.Start();
+                                readThread = new Thread(ReadData);
+                                readThread.Start();
+                                drawMapDealThread = new Thread(drawMapDeal);
+                                drawMapDealThread.Start();
+                                drawMapThread = new Thread(drawMap);
+                                drawMapThread.Start();
                             }
                             else // error
                             {
@@ -1709,7 +1709,7 @@ namespace BraneRo
         {
 
             int RS = 0;
-            byte[] cmd1 = new byte[1];
+            byte[] cmd = new byte[1];
             byte[] cmdResponse = new byte[1];
             int time = 0;
 
@@ -1718,16 +1718,16 @@ namespace BraneRo
                 short speed = Convert.ToInt16(comboBox_Speed.Text);
                 if (speed == 10)
                 {
-                    cmd1[0] = 90;
+                    cmd[0] = 90;
 
                 }
                 else if (speed == 5)
                 {
-                    cmd1[0] = 85;
+                    cmd[0] = 85;
                 }
                 else if (speed == 2)
                 {
-                    cmd1[0] = 82;
+                    cmd[0] = 82;
                 }
 
                 if(!languageflag)
@@ -1736,10 +1736,10 @@ namespace BraneRo
                     notify("Speed configuration…", Color.Green, richTextBox_result);
 
                 time = System.DateTime.Now.Second;
-                while (cmdResponse != null && cmdResponse[0] != cmd1[0] && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
+                while (cmdResponse != null && cmdResponse[0] != cmd[0] && ((System.DateTime.Now.Second + 60 - time) % 60) < 1)
                 {
 
-                    cmdResponse = sendCmd(cmd1, true);
+                    cmdResponse = sendCmd(cmd, true);
                 }
 
                 if (cmdResponse != null && (cmdResponse[0] == 0x55 || cmdResponse[0] == 0x5A || cmdResponse[0] == 0x52))
