@@ -998,7 +998,7 @@ namespace BraneRo
             chk32 = 0;
             for (int i = 0; i < PkSize / 2 - 1; i++)
             {
-                chk32 = Data[i];
+                chk32 += Data[i];
             }
 
             chk16 = (UInt16)((chk32 & 0x7FFF) + (chk32 >> 15));
