@@ -181,6 +181,10 @@ namespace BraneRo
         {
             double speedactual;
 
+            if (mapLoopCountP == 0)
+            {
+                return;//no whole revolution counted yet
+            }
             speedactual = (int)(1080000/(mapLoopCountP*3.00))/100.00 ;
             textBox_speedactual.Text = Convert.ToString(speedactual);
 
