@@ -571,6 +571,11 @@ namespace BraneRo
 
         private void button_capture_data_Click(object sender, EventArgs e)
         {
+            short circles;
+            if (!short.TryParse(this.textBox_data_num.Text, System.Globalization.NumberStyles.AllowLeadingSign, null, out circles))
+            {
+                return;//not a number of circles: nothing is asked, deleted or captured
+            }
             if (!languageflag)
             {
                 file_exists();
