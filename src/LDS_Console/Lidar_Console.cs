@@ -36,7 +36,7 @@ namespace BraneRo
         byte[] energyDataD = new byte[10000];
         double drawAngData = 0;
         double drawEnergyData = 0;
-        bool drawdealflag = false;
+        volatile bool drawdealflag = false;//true from a frame's points worked out until drawMap has drawn them
         byte drawsaveflag = 0;
         bool drawsaveflagA = false;
         bool drawsaveflagB = false;
@@ -651,7 +651,6 @@ namespace BraneRo
 
                 if (drawdealflag == true)
                 {
-                    drawdealflag = false;
                     System.Drawing.Bitmap Dbmp = new System.Drawing.Bitmap(pictureBox_map.Width, pictureBox_map.Height);
                     Graphics g = Graphics.FromImage(Dbmp);
                     Bitmap pixel = new Bitmap(1, 1);
@@ -709,14 +708,18 @@ namespace BraneRo
                     {
                         g.DrawImage(pixel, (int)drawDataX[count], (int)drawDataY[count]);
                     }
+                    drawdealflag = false;
                     pixel.Dispose();
-                    System.Drawing.Image oldImage = this.pictureBox_map.Image;
-                    this.pictureBox_map.Image = Dbmp;
                     g.Dispose();
-                    if (oldImage != null && this.InvokeRequired)
+                    this.Invoke(new CtrlUI(delegate
                     {
-                        this.BeginInvoke(new CtrlUI(oldImage.Dispose));//the UI thread may still be painting it
-                    }
+                        System.Drawing.Image oldImage = this.pictureBox_map.Image;
+                        this.pictureBox_map.Image = Dbmp;
+                        if (oldImage != null)
+                        {
+                            oldImage.Dispose();
+                        }
+                    }));
                 }
 
             }
@@ -766,7 +769,7 @@ namespace BraneRo
                 int angTemp = 0;
                 double x = 0, y = 0;
 
-                if (drawsaveflagA == true || drawsaveflagB == true || drawsaveflagC == true || drawsaveflagD == true)
+                if (drawdealflag == false && (drawsaveflagA == true || drawsaveflagB == true || drawsaveflagC == true || drawsaveflagD == true))
                 {
                     if (this.InvokeRequired)
                     {
